@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TutoCollectKey : MonoBehaviour
+{
+    // ############### publics ############### 
+    [Header("To Assign :")]
+    public TutorialManager _tutorialManager;
+
+    /// <summary>
+    /// Matched by object name, so renaming the player stops this flag being set.
+    /// </summary>
+    void OnTriggerEnter(Collider plyr)
+    {
+        if(plyr.gameObject.name == "PlayerCharacter")
+        {
+            _tutorialManager.TutoKeyCollected = true;
+        }
+    }
+}
