@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DoorState : MonoBehaviour
+{
+    public bool IsDoorOpen;
+
+    public void PlayDoorAnim()
+    {
+        GetComponent<Animator>().Play("DoorOpen");
+        IsDoorOpen = true;
+    }
+}

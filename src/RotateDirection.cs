@@ -1,0 +1,5 @@
+public enum RotateDirection
+{
+    Left,
+    Right
+}
