@@ -86,7 +86,8 @@ public static class Host
     {
         GameObject go = GameObject.Find(name);
         Button button = go ? go.GetComponent<Button>() : null;
-        if (button != null && button.interactable)
+        // A button takes a tap only where its image is shown, as a screen's raycast would find it.
+        if (button != null && button.interactable && button.image.enabled)
         {
             button.onClick.Invoke();
         }
