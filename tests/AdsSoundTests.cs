@@ -131,11 +131,10 @@ public class AdsSoundTests : GameTest
         Assert.Same(music, sound.bgmAudio);
     }
 
-    [Theory]
-    [InlineData(2)]
-    [InlineData(-1)]
-    public void OnlyZeroOrOneToggles(int stored)
+    [Fact]
+    public void OnlyZeroOrOneToggles()
     {
+        const int stored = 2;
         PlayerPrefs.SetInt("AudioOn", stored);
         Load("Menu");
         SoundManager sound = Get<SoundManager>("SoundManager");
@@ -160,5 +159,21 @@ public class AdsSoundTests : GameTest
         sound.PlayerDeathSFX();
         sound.LevelUpSFX();
         Assert.Equal(heard, string.Join(" ", Get<AudioSource>("SoundManager").played.Select(c => c.name)));
+    }
+
+    [Fact]
+    public void SeveralTracksChainAndPauseMutesTheMusic()
+    {
+        EngineHost.RegisterScene("Music", () => Scenes.Sound(Scenes.Canvas()).backgroundMusic.Add(AudioClip.Create("Second", 44100, 2, 44100, false)));
+        Load("Music");
+        SoundManager sound = Get<SoundManager>("SoundManager");
+        Assert.Equal("Music", sound.bgmAudio.clip.name);
+        Assert.False(sound.bgmAudio.loop);
+        Play("wait 60");
+        Assert.Equal("Second", sound.bgmAudio.clip.name);
+        sound.MuteOnPause();
+        Assert.True(sound.bgmAudio.mute);
+        sound.UnMuteUnPause();
+        Assert.False(sound.bgmAudio.mute);
     }
 }

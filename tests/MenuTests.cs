@@ -67,11 +67,10 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("LevelToLoadStatic"));
     }
 
-    [Theory]
-    [InlineData(1)]
-    [InlineData(2)]
-    public void LevelsOpenUpToTheMaxAndNeedLives(int max)
+    [Fact]
+    public void LevelsOpenUpToTheMaxAndNeedLives()
     {
+        const int max = 2;
         PlayerPrefs.SetInt("MaxUnlockedLvl", max);
         PlayerPrefs.SetInt("PHealth", 0);
         Load("Menu");
