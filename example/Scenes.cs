@@ -356,7 +356,7 @@ public static class Scenes
     /// </summary>
     static GameObject Icon(string name, string type)
     {
-        GameObject icon = EngineHost.Prefab(name, typeof(RectTransform));
+        GameObject icon = EngineHost.Prefab(name, ui: true);
         icon.AddComponent<Image>();
         PickUpUIMove move = icon.AddComponent<PickUpUIMove>();
         move.ObjectType = type;

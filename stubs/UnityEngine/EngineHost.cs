@@ -62,9 +62,10 @@ namespace UnityEngine
             scenes[name] = builder;
         }
 
-        public static GameObject Prefab(string name, params Type[] components)
+        // A root kept out of the scene until instantiated; a UI prefab has a RectTransform.
+        public static GameObject Prefab(string name, bool ui = false)
         {
-            GameObject go = new GameObject(name, components);
+            GameObject go = new GameObject(name, ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
             go.prefab = true;
             return go;
         }
