@@ -162,10 +162,10 @@ public class MechanicsTests : GameTest
         UpDownMove lift = null;
         Stage(s =>
         {
-            GameObject go = Box("Lift", new Vector3(0, -0.4f, 0), new Vector3(2, 1, 2), false);
+            GameObject go = Box("Lift", new Vector3(0, -0.5f, 0), new Vector3(2, 1, 2), false);
             lift = go.AddComponent<UpDownMove>();
             lift.TopPosition = Point(0, 3, 0);
-            lift.ButtomPosition = Point(0, -0.4f, 0);
+            lift.ButtomPosition = Point(0, -0.5f, 0);
             lift.Target_LookAt = Point(10, 0.6f, 0);
             lift.RotationSpeed = 45;
             UpDownInvoke press = go.AddComponent<UpDownInvoke>();
@@ -174,21 +174,24 @@ public class MechanicsTests : GameTest
             press._TheAnimator = go.AddComponent<Animator>();
         });
         Play("wait 1");
-        Assert.Equal(0.6f, lift.transform.position.y, 3);
+        Assert.Equal(0.5f, lift.transform.position.y, 3);
         Assert.InRange(lift.transform.eulerAngles.y, 40, 60);
         Assert.Equal("UpDownUp_Down", lift.GetComponent<Animator>().currentState);
         Play("move 10 0 0", "wait 3");
-        Assert.Equal(0.6f, lift.transform.position.y, 3);
+        Assert.Equal(0.5f, lift.transform.position.y, 3);
         Assert.Equal(90, lift.transform.eulerAngles.y, 0);
         Assert.Equal("UpDownUp_Up", lift.GetComponent<Animator>().currentState);
     }
 
-    [Fact]
-    public void PingPongLongJumpsTouchingPlayer()
+    // The player's feet are at 0: a pad whose top is there or within the contact offset touches it.
+    [Theory]
+    [InlineData(-0.5f, true)]
+    [InlineData(-0.52f, false)]
+    public void PingPongLongJumpsTouchingPlayer(float padY, bool jumps)
     {
-        Stage(s => Box("Pad", new Vector3(0, -0.4f, 0), new Vector3(2, 1, 2), false).AddComponent<PingPong>());
-        Assert.True(Player.isJumping);
-        Assert.Equal(Player.longJumpSpeed, Player.verticalVelocity);
+        Stage(s => Box("Pad", new Vector3(0, padY, 0), new Vector3(2, 1, 2), false).AddComponent<PingPong>());
+        Assert.Equal(jumps, Player.isJumping);
+        Assert.Equal(jumps ? Player.longJumpSpeed : 0, Player.verticalVelocity);
     }
 
     [Theory]
@@ -308,18 +311,25 @@ public class MechanicsTests : GameTest
         EngineHost.RegisterScene("T", () =>
         {
             Scenes.Obj("Fan", Vector3.zero).AddComponent<RotateContinuously>();
-            Scenes.Obj("Water", Vector3.zero).AddComponent<MeshRenderer>().gameObject.AddComponent<WaterAnimator>();
+            Material shared = new Material();
+            foreach ((string name, float speed) in new[] { ("Water", 0.1f), ("Lake", 0.3f) })
+            {
+                MeshRenderer plane = Scenes.Obj(name, Vector3.zero).AddComponent<MeshRenderer>();
+                plane.material = shared;
+                plane.gameObject.AddComponent<WaterAnimator>().speedX = speed;
+            }
             SetOrderLayer order = Scenes.Obj("Sign", Vector3.zero).AddComponent<MeshRenderer>().gameObject.AddComponent<SetOrderLayer>();
             order.sortingLayerName = "Front";
             order.orderInLayer = 3;
         });
         Load("T");
         Transform fan = GameObject.Find("Fan").transform;
-        Material water = Get<Renderer>("Water").material;
-        float spin = fan.eulerAngles.y, scroll = water.mainTextureOffset.x;
+        Material water = Get<Renderer>("Water").material, lake = Get<Renderer>("Lake").material;
+        float spin = fan.eulerAngles.y, scroll = water.mainTextureOffset.x, lakeScroll = lake.mainTextureOffset.x;
         Play("wait 1");
         Assert.Equal(30, fan.eulerAngles.y - spin, 2);
         Assert.Equal(0.1, water.mainTextureOffset.x - scroll, 3);
+        Assert.Equal(0.3, lake.mainTextureOffset.x - lakeScroll, 3);
         Assert.Equal("Front", Get<Renderer>("Sign").sortingLayerName);
         Assert.Equal(3, Get<Renderer>("Sign").sortingOrder);
     }

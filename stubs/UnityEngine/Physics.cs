@@ -126,6 +126,7 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
+        const float ContactOffset = 0.01f;
         internal static HashSet<(BoxCollider, BoxCollider)> contacts = new HashSet<(BoxCollider, BoxCollider)>();
 
         static List<BoxCollider> Colliders()
@@ -157,7 +158,8 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     BoxCollider a = all[i], b = all[j];
-                    if (a.gameObject != b.gameObject && (a.attachedRigidbody != null || b.attachedRigidbody != null) && Overlap(a, b))
+                    if (a.gameObject != b.gameObject && (a.attachedRigidbody != null || b.attachedRigidbody != null)
+                        && Overlap(a, b, a.isTrigger || b.isTrigger ? -1e-4f : ContactOffset))
                     {
                         now.Add((a, b));
                     }
@@ -191,8 +193,9 @@ namespace UnityEngine
             }
         }
 
-        // Separating-axis test of two oriented boxes; boxes that only touch do not overlap.
-        static bool Overlap(BoxCollider a, BoxCollider b)
+        // Separating-axis test of two oriented boxes apart by less than margin: triggers that only touch do not overlap,
+        // solid boxes touch within Unity's default contact offset.
+        static bool Overlap(BoxCollider a, BoxCollider b, float margin)
         {
             Vector3[] ua = a.Axes(), ub = b.Axes();
             float[] ea = a.HalfExtents(), eb = b.HalfExtents();
@@ -218,7 +221,7 @@ namespace UnityEngine
                     ra += ea[i] * Math.Abs(Vector3.Dot(ua[i], l));
                     rb += eb[i] * Math.Abs(Vector3.Dot(ub[i], l));
                 }
-                if (Math.Abs(Vector3.Dot(t, l)) >= ra + rb - 1e-4f)
+                if (Math.Abs(Vector3.Dot(t, l)) >= ra + rb + margin)
                 {
                     return false;
                 }

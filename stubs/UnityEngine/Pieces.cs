@@ -109,6 +109,7 @@ namespace UnityEngine
     {
         [SerializeField] bool enabledValue = true;
         [SerializeField] Material materialValue;
+        bool ownMaterial;
         public string sortingLayerName = "Default";
         public int sortingOrder;
 
@@ -118,10 +119,25 @@ namespace UnityEngine
             set => enabledValue = value;
         }
 
+        // The first read gives this renderer its own copy of the material assigned to it.
         public Material material
         {
-            get => materialValue ?? (materialValue = new Material { name = name });
-            set => materialValue = value;
+            get
+            {
+                if (!ownMaterial)
+                {
+                    Material shared = materialValue;
+                    materialValue = shared == null ? new Material { name = name }
+                        : new Material { name = shared.name + " (Instance)", mainTextureOffset = shared.mainTextureOffset };
+                    ownMaterial = true;
+                }
+                return materialValue;
+            }
+            set
+            {
+                materialValue = value;
+                ownMaterial = false;
+            }
         }
     }
 
