@@ -140,21 +140,26 @@ public class ADSManager : MonoBehaviour
     
         // An interstitial object is shown at most once, so a fresh one is created for each load.
         this.interstitialAd = new InterstitialAd(InterstitialAdUnitId);
+
+        // A shown ad is replaced only once it has closed.
+        this.interstitialAd.OnAdClosed += (sender, args) =>
+        {
+            MobileAdsEventExecutor.ExecuteInUpdate(() => { RequestAndLoadInterstitialAd(); });
+        };
         
         // Load an interstitial ad
         this.interstitialAd.LoadAd(CreateAdRequest());
     }
 
     /// <summary>
-    /// Needs Start to have run, since interstitialAd is null before the first load. Either way a
-    /// new ad is requested, so a miss is retried on the next call.
+    /// Needs Start to have run, since interstitialAd is null before the first load. A shown ad is
+    /// replaced when it closes; a miss requests a new one at once.
     /// </summary>
     public void ShowInterstitialAd()
     {
         if (interstitialAd.IsLoaded())
         {
             interstitialAd.Show();
-            RequestAndLoadInterstitialAd();
         }
         else
         {
@@ -178,8 +183,8 @@ public class ADSManager : MonoBehaviour
     //Automatically check for Reward Ad loaded every 20 sec 
     private void CheckRewardVideo()
     {
-        // The flag blocks repeat requests; it turns true as soon as rewardedAd is created, whether
-        // or not it has loaded.
+        // The flag blocks repeat requests; it turns true as soon as rewardedAd is created, and a
+        // failed load clears it again.
         if (boolforcheck == false)
         {
             // Each request builds a new RewardedAd and forwards its six callbacks to the
@@ -202,39 +207,43 @@ public class ADSManager : MonoBehaviour
         // Called when an ad request has successfully loaded.
         rewardedAd.OnAdLoaded += (sender, args) =>
         {
-            OnAdLoadedEvent.Invoke();
+            MobileAdsEventExecutor.ExecuteInUpdate(() => { OnAdLoadedEvent.Invoke(); });
         };
         
         // Called when an ad request failed to load.
         rewardedAd.OnAdFailedToLoad += (sender, args) =>
         {
-            OnAdFailedToLoadEvent.Invoke();
+            MobileAdsEventExecutor.ExecuteInUpdate(() =>
+            {
+                boolforcheck = false;
+                OnAdFailedToLoadEvent.Invoke();
+            });
         };
         
         // Called when an ad is shown.
         rewardedAd.OnAdOpening += (sender, args) =>
         {
-            OnAdOpeningEvent.Invoke();
+            MobileAdsEventExecutor.ExecuteInUpdate(() => { OnAdOpeningEvent.Invoke(); });
         };
         
         // Called when an ad request failed to show.
         rewardedAd.OnAdFailedToShow += (sender, args) =>
         {
-            OnAdFailedToShowEvent.Invoke();
+            MobileAdsEventExecutor.ExecuteInUpdate(() => { OnAdFailedToShowEvent.Invoke(); });
         };
         
          
         // Called when the user should be rewarded for interacting with the ad.
         rewardedAd.OnUserEarnedReward += (sender, args) =>
         {
-            OnUserEarnedRewardEvent.Invoke();
+            MobileAdsEventExecutor.ExecuteInUpdate(() => { OnUserEarnedRewardEvent.Invoke(); });
         };
         
          
         // Called when the ad is closed.
         rewardedAd.OnAdClosed += (sender, args) =>
         {
-            OnAdClosedEvent.Invoke();
+            MobileAdsEventExecutor.ExecuteInUpdate(() => { OnAdClosedEvent.Invoke(); });
         };
         
         // Load the rewarded ad with the request.
@@ -243,8 +252,8 @@ public class ADSManager : MonoBehaviour
     
     public void ShowRewardBasedVideo()
     {
-        // With no instance yet, one is requested and the caller must show again later.
-        if (rewardedAd != null)
+        // With no loaded ad yet, one is requested and the caller must show again later.
+        if (rewardedAd != null && rewardedAd.IsLoaded())
         {
             rewardedAd.Show();
             // Clearing the flag lets the next 20-second check request a fresh ad, so a replacement

@@ -373,9 +373,8 @@ public class PlayerHandle : MonoBehaviour
             // Inverse scale cancels the platform's scale so the player keeps its size once
             // parented; a zero axis scale would divide by zero.
             emptyObject.transform.localScale = new Vector3(1f / MVObject.transform.localScale.x, 1f / MVObject.transform.localScale.y, 1f / MVObject.transform.localScale.z);
-            // Uses raw quaternion components as Euler degrees, so the result only roughly undoes
-            // the rotation.
-            emptyObject.transform.localRotation = Quaternion.Euler(-MVObject.transform.localRotation.x, -MVObject.transform.localRotation.y, -MVObject.transform.localRotation.z);
+            // The inverse rotation cancels the platform's rotation the same way.
+            emptyObject.transform.localRotation = Quaternion.Inverse(MVObject.transform.localRotation);
 
             transform.SetParent(emptyObject.transform);
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Trigger that parents ThePlayer under a connector on this object while anything stays inside.
+/// Trigger that parents ThePlayer under a connector on this object while the player stays inside.
 /// </summary>
 public class PlayerSetParent : MonoBehaviour
 {
@@ -15,10 +15,15 @@ public class PlayerSetParent : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every physics step for any collider inside, not only the player, and never unparents.
+    /// Runs every physics step for any collider inside, but only the player is parented; it never
+    /// unparents.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
+        if (other.transform != ThePlayer)
+        {
+            return;
+        }
         if (emptyObject == null)
         {
             emptyObject = new GameObject();
@@ -29,7 +34,7 @@ public class PlayerSetParent : MonoBehaviour
         // Inverse scale keeps the player's size under this object; zero scale on an axis would
         // divide by zero.
         emptyObject.transform.localScale = new Vector3(1f / this.transform.localScale.x, 1f / this.transform.localScale.y, 1f / this.transform.localScale.z);
-        emptyObject.transform.localRotation = Quaternion.Euler(-transform.localRotation.x, -transform.localRotation.y, -transform.localRotation.z);
+        emptyObject.transform.localRotation = Quaternion.Inverse(transform.localRotation);
 
         ThePlayer.SetParent(emptyObject.transform);
     }

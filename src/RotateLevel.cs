@@ -159,8 +159,9 @@ public class RotateLevel : MonoBehaviour
 
     private void GetPlatformFace()
     {
-        // Only 0, 90, 180 and 270 after rounding match. Any other yaw keeps the last direction.
-        int xRot = Mathf.RoundToInt(Platform.localRotation.eulerAngles.y);
+        // Only 0, 90, 180 and 270 after rounding match, a yaw just below 360 counting as 0. Any
+        // other yaw keeps the last direction.
+        int xRot = Mathf.RoundToInt(Platform.localRotation.eulerAngles.y) % 360;
         if (isRotating)
         {
             PlatformDirection = "Rotating";

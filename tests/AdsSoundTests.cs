@@ -38,7 +38,8 @@ public class AdsSoundTests : GameTest
         ads.OnAdLoadedEvent.AddListener(() => loaded++);
         BannerView banner = Ad<BannerView>("bannerView");
         Assert.True(banner.Shown);
-        Play("wait 1");
+        // The ad's callbacks reach the events in the next frame, on the main thread.
+        Play("wait 1.1");
         Assert.Equal(1, loaded);
         Play("tap Worlds");
         Assert.True(banner.Destroyed);
@@ -70,10 +71,25 @@ public class AdsSoundTests : GameTest
         Play("wait 1");
         menu.WatchVideo();
         menu.WatchVideo();
+        EngineHost.Step();
         Assert.Equal(15, PlayerPrefs.GetInt("PHealth"));
         Play("wait 20");
         menu.WatchVideo();
+        EngineHost.Step();
         Assert.Equal(20, PlayerPrefs.GetInt("PHealth"));
+    }
+
+    [Fact]
+    public void FailedRewardedLoadIsRequestedAgainAtTheNextCheck()
+    {
+        RewardedAd.NoFill = true;
+        Load("Menu");
+        Play("wait 1.1");
+        RewardedAd.NoFill = false;
+        Play("wait 20");
+        Get<MenuManager>("MenuManager").WatchVideo();
+        EngineHost.Step();
+        Assert.Equal(15, PlayerPrefs.GetInt("PHealth"));
     }
 
     [Fact]
@@ -96,10 +112,16 @@ public class AdsSoundTests : GameTest
         Load("Menu");
         InterstitialAd first = Ad<InterstitialAd>("interstitialAd");
         Load("LevelLoad");
-        InterstitialAd next = Ad<InterstitialAd>("interstitialAd");
         Assert.True(first.Shown);
+        EngineHost.Step();
+        InterstitialAd next = Ad<InterstitialAd>("interstitialAd");
+        Assert.True(first.Destroyed);
         Assert.NotSame(first, next);
         Assert.True(next.IsLoaded());
+        // An ad on screen is replaced only after it closes.
+        ADSManager.instance.ShowInterstitialAd();
+        Assert.False(next.Destroyed);
+        Assert.Same(next, Ad<InterstitialAd>("interstitialAd"));
     }
 
     [Fact]

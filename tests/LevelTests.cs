@@ -72,11 +72,13 @@ public class LevelTests : StageTest
     }
 
     [Theory]
-    [InlineData("Z", "Right", "Back", "Left")]
-    [InlineData("R", "Left", "Back", "Right")]
-    public void FourTurnsOneWayComeBackToFront(string key, string first, string second, string third)
+    [InlineData("Z", "Right", "Back", "Left", 0f)]
+    [InlineData("R", "Left", "Back", "Right", 0f)]
+    [InlineData("Z", "Right", "Back", "Left", -0.01f)]
+    public void FourTurnsOneWayComeBackToFront(string key, string first, string second, string third, float startYaw)
     {
         Enter("Level1");
+        GameObject.Find("Platform").transform.rotation = Quaternion.Euler(0, startYaw, 0);
         foreach (string side in new[] { first, second, third, "Front" })
         {
             Play("key " + key, "wait 0.1");

@@ -251,14 +251,24 @@ public class MechanicsTests : GameTest
             label.TheCamera = s.Cam.transform;
             label.YpozVariant = 2;
             Scenes.Obj("Shadow", new Vector3(1, 0, 2)).AddComponent<KeepPosVariant>()._Platform = s.Platform;
-            Box("Seat", new Vector3(4, 1, 0), Vector3.one, true).AddComponent<PlayerSetParent>().ThePlayer = GameObject.Find("PlayerCharacter").transform;
+            GameObject seat = Box("Seat", new Vector3(4, 1, 0), Vector3.one, true);
+            seat.AddComponent<PlayerSetParent>().ThePlayer = GameObject.Find("PlayerCharacter").transform;
+            seat.AddComponent<RotateContinuously>();
+            Box("Fragment", new Vector3(4, 1, 0), Vector3.one * 0.2f, false).AddComponent<Rigidbody>();
         });
         GameObject.Find("Platform").transform.position = new Vector3(0, 0, 5);
+        EngineHost.Step();
+        // Only the player is parented, not anything else inside the seat.
+        Assert.Null(Player.transform.parent);
+        Vector3 ahead = Player.transform.rotation * Vector3.forward;
         Play("move 4 1 0");
         Assert.Equal(new Vector3(4, 3, -12), GameObject.Find("Label").transform.position);
         Assert.Equal(new Vector3(1, 0, 7), GameObject.Find("Shadow").transform.position);
         EngineHost.Step();
         Assert.Equal(GameObject.Find("Seat").transform, Player.transform.parent.parent);
+        // The connector cancels the seat's spin, so the player keeps facing the same way.
+        Play("wait 1");
+        Assert.True(Vector3.Dot(Player.transform.rotation * Vector3.forward, ahead) > 0.999f);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Stand-in for Google Mobile Ads: only what the game's scripts call; no network, nothing is a purchase.
 using System;
+using GoogleMobileAds.Common;
 
 namespace GoogleMobileAds.Api
 {
@@ -71,11 +72,16 @@ namespace GoogleMobileAds.Api
         }
     }
 
+    /// <summary>
+    /// With no screen here, a shown ad stays up until the next frame, when the user closes it.
+    /// </summary>
     public class InterstitialAd
     {
         bool loaded;
         public bool Shown;
         public bool Destroyed;
+
+        public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId)
         {
@@ -95,6 +101,13 @@ namespace GoogleMobileAds.Api
         {
             loaded = false;
             Shown = true;
+            MobileAdsEventExecutor.ExecuteInUpdate(() =>
+            {
+                if (OnAdClosed != null && !Destroyed)
+                {
+                    OnAdClosed(this, EventArgs.Empty);
+                }
+            });
         }
 
         public void Destroy()
@@ -105,12 +118,13 @@ namespace GoogleMobileAds.Api
     }
 
     /// <summary>
-    /// Loads at once; rewards once: a second Show raises OnAdFailedToShow.
+    /// Loads at once unless NoFill is set; a loaded ad rewards once, and Show on an ad that is not
+    /// loaded raises OnAdFailedToShow.
     /// </summary>
     public class RewardedAd
     {
-        public bool Loaded;
-        public bool Shown;
+        public static bool NoFill;
+        bool loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -125,16 +139,29 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            Loaded = true;
+            if (NoFill)
+            {
+                if (OnAdFailedToLoad != null)
+                {
+                    OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
+                }
+                return;
+            }
+            loaded = true;
             if (OnAdLoaded != null)
             {
                 OnAdLoaded(this, EventArgs.Empty);
             }
         }
 
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
+
         public void Show()
         {
-            if (Shown)
+            if (!loaded)
             {
                 if (OnAdFailedToShow != null)
                 {
@@ -142,7 +169,7 @@ namespace GoogleMobileAds.Api
                 }
                 return;
             }
-            Shown = true;
+            loaded = false;
             if (OnAdOpening != null)
             {
                 OnAdOpening(this, EventArgs.Empty);
