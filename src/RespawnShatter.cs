@@ -8,9 +8,9 @@ public class RespawnShatter : MonoBehaviour
     {
         // The copy ends up at this object's local origin with no rotation, wherever it was first
         // instantiated.
-        GameObject Copy = Instantiate(PrefabShattered, new Vector3(0f, 0f, 0f), Quaternion.identity);
+        GameObject Copy = Instantiate(PrefabShattered, Vector3.zero, Quaternion.identity);
         Copy.transform.parent = transform;
         Copy.transform.localPosition = Vector3.zero;
-        Copy.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+        Copy.transform.localRotation = Quaternion.identity;
     }
 }

@@ -34,10 +34,10 @@ public class SpawnManager : MonoBehaviour
         {
             for (int i = 0; i < ObjectsToRespawn.Count; i++)
             {
-                GameObject go = Instantiate(ObjectsToRespawn[i], new Vector3(0, 0, 0), Quaternion.identity);
+                GameObject go = Instantiate(ObjectsToRespawn[i], Vector3.zero, Quaternion.identity);
                 go.transform.SetParent(_platform);
                 go.transform.localPosition = ObjectsPosition[i];
-                go.transform.localEulerAngles = new Vector3(0, 0, 0);
+                go.transform.localEulerAngles = Vector3.zero;
                 // Replaces the destroyed entry so the next respawn destroys this copy.
                 OldObjects[i] = go;
             }    

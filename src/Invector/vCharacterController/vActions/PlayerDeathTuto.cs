@@ -66,7 +66,7 @@ namespace Invector.vCharacterController.vActions
                 _Renderers[i].enabled = false;
             }
 
-            var fx = Instantiate(DeathFxPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            var fx = Instantiate(DeathFxPrefab, Vector3.zero, Quaternion.identity);
             fx.transform.parent = this.transform;
             fx.transform.localPosition = Vector3.zero;
 
@@ -94,7 +94,7 @@ namespace Invector.vCharacterController.vActions
                 _Renderers[i].enabled = false;
             }
 
-            var fx = Instantiate(DeathFxPrefab2, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            var fx = Instantiate(DeathFxPrefab2, Vector3.zero, Quaternion.identity);
             fx.transform.parent = this.transform;
             fx.transform.localPosition = Vector3.zero;
 
