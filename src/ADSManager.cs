@@ -15,7 +15,7 @@ public class ADSManager : MonoBehaviour
     public static ADSManager instance;
     public int RewardAmount = 5;
 
-    private bool boolforcheck = false;
+    private bool rewardedAdRequested = false;
 
     [Header("Admob Params")]
     public string BannerAdUnitId = "YOUR_BANNER_AD_UNIT_ID";
@@ -34,7 +34,7 @@ public class ADSManager : MonoBehaviour
     private BannerView bannerView;
     private InterstitialAd interstitialAd;
     private RewardedAd rewardedAd;
-    private GoogleMobileAds.Api.RewardedInterstitialAd rewardedInterstitialAd;
+    private RewardedInterstitialAd rewardedInterstitialAd;
 
     [Header("EVENTS")]
     public UnityEvent OnAdLoadedEvent;
@@ -185,7 +185,7 @@ public class ADSManager : MonoBehaviour
     {
         // The flag blocks repeat requests; it turns true as soon as rewardedAd is created, and a
         // failed load clears it again.
-        if (boolforcheck == false)
+        if (rewardedAdRequested == false)
         {
             // Each request builds a new RewardedAd and forwards its six callbacks to the
             // UnityEvents.
@@ -194,7 +194,7 @@ public class ADSManager : MonoBehaviour
 
         if (rewardedAd != null)
         {
-            boolforcheck = true;
+            rewardedAdRequested = true;
         }
     }
     
@@ -215,7 +215,7 @@ public class ADSManager : MonoBehaviour
         {
             MobileAdsEventExecutor.ExecuteInUpdate(() =>
             {
-                boolforcheck = false;
+                rewardedAdRequested = false;
                 OnAdFailedToLoadEvent.Invoke();
             });
         };
@@ -258,7 +258,7 @@ public class ADSManager : MonoBehaviour
             rewardedAd.Show();
             // Clearing the flag lets the next 20-second check request a fresh ad, so a replacement
             // starts loading at most about 20 seconds after a show.
-            boolforcheck = false;
+            rewardedAdRequested = false;
         }
         else
         {
@@ -275,8 +275,8 @@ public class ADSManager : MonoBehaviour
     public void RequestAndLoadRewardedInterstitialAd()
     {
         // send the request to load the ad.
-        GoogleMobileAds.Api.RewardedInterstitialAd.LoadAd(InterstitialRewardAdUnitId, CreateAdRequest(),
-            (GoogleMobileAds.Api.RewardedInterstitialAd rewardedInterstitialAd, AdFailedToLoadEventArgs error) =>
+        RewardedInterstitialAd.LoadAd(InterstitialRewardAdUnitId, CreateAdRequest(),
+            (RewardedInterstitialAd rewardedInterstitialAd, AdFailedToLoadEventArgs error) =>
             {
                 // if error is not null, the load request failed.
                 if (error != null)
@@ -314,7 +314,7 @@ public class ADSManager : MonoBehaviour
         // Does nothing until RequestAndLoadRewardedInterstitialAd has stored an ad.
         if (rewardedInterstitialAd != null)
         {
-            rewardedInterstitialAd.Show((GoogleMobileAds.Api.Reward reward) =>
+            rewardedInterstitialAd.Show((Reward reward) =>
             {
                 MobileAdsEventExecutor.ExecuteInUpdate(() => { });
             });
