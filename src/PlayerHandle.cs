@@ -178,9 +178,9 @@ public class PlayerHandle : MonoBehaviour
             if (hitsObs.Length > 0)
             {
                 /*Get the last hit ifitsObs */
-                RaycastHit hit0bs = hitsObs[hitsObs.Length - 1];
+                RaycastHit hitObs = hitsObs[hitsObs.Length - 1];
                 // Snaps only when the obstacle lies farther from z = 0 than the trigger hit.
-                if (Mathf.Abs(hit0bs.point.z) > Mathf.Abs(hit.point.z))
+                if (Mathf.Abs(hitObs.point.z) > Mathf.Abs(hit.point.z))
                 {
                     posConvert.z = hit.point.z;
                     transform.position = posConvert;
@@ -199,8 +199,8 @@ public class PlayerHandle : MonoBehaviour
             RaycastHit hit2 = hits2[0];
             if (hitsObs2.Length > 0)
             {
-                RaycastHit hit0bs2 = hitsObs2[hitsObs2.Length - 1];
-                if (Mathf.Abs(hit0bs2.point.z) > Mathf.Abs(hit2.point.z))
+                RaycastHit hitObs2 = hitsObs2[hitsObs2.Length - 1];
+                if (Mathf.Abs(hitObs2.point.z) > Mathf.Abs(hit2.point.z))
                 {
                     posConvert.z = hit2.point.z;
                     transform.position = posConvert;
@@ -317,20 +317,20 @@ public class PlayerHandle : MonoBehaviour
 
     float GetClosestRay(Transform Obj1, Transform Obj2)
     {
-        float Rpoz = 0;
-        float Pozd1 = Obj1.position.z - TheCamera.position.z;
-        float Pozd2 = Obj2.position.z - TheCamera.position.z;
+        float rayZ = 0;
+        float zOffset1 = Obj1.position.z - TheCamera.position.z;
+        float zOffset2 = Obj2.position.z - TheCamera.position.z;
 
-        if (Pozd1 < Pozd2)
+        if (zOffset1 < zOffset2)
         {
-            Rpoz = Obj1.transform.position.z;
+            rayZ = Obj1.transform.position.z;
         }
         else
         {
-            Rpoz = Obj2.transform.position.z;
+            rayZ = Obj2.transform.position.z;
         }
 
-        return Rpoz;
+        return rayZ;
     }
 
     /// <summary>
@@ -339,19 +339,19 @@ public class PlayerHandle : MonoBehaviour
     /// </summary>
     float GetFarestRay(Transform Obj1, Transform Obj2)
     {
-        float Rpoz = 0;
-        float Pozd1 = Obj1.position.z - TheCamera.position.z;
-        float Pozd2 = Obj2.position.z - TheCamera.position.z;
+        float rayZ = 0;
+        float zOffset1 = Obj1.position.z - TheCamera.position.z;
+        float zOffset2 = Obj2.position.z - TheCamera.position.z;
 
-        if (Pozd1 < Pozd2)
+        if (zOffset1 < zOffset2)
         {
-            Rpoz = Obj2.transform.position.z;
+            rayZ = Obj2.transform.position.z;
         }
         else
         {
-            Rpoz = Obj1.transform.position.z;
+            rayZ = Obj1.transform.position.z;
         }
-        return Rpoz;
+        return rayZ;
     }
 
     /*================================================================================= */

@@ -161,13 +161,13 @@ public class RotateLevel : MonoBehaviour
     {
         // Only 0, 90, 180 and 270 after rounding match, a yaw just below 360 counting as 0. Any
         // other yaw keeps the last direction.
-        int xRot = Mathf.RoundToInt(Platform.localRotation.eulerAngles.y) % 360;
+        int yRot = Mathf.RoundToInt(Platform.localRotation.eulerAngles.y) % 360;
         if (isRotating)
         {
             PlatformDirection = "Rotating";
             return;
         }
-        switch (xRot)
+        switch (yRot)
         {
             case 0:
                 PlatformDirection = "Front";
